@@ -152,7 +152,7 @@ public class TruckScript : MonoBehaviour
 
 	void setTruckDetail (string option)
 	{
-		string purchased = PlayerPrefs.GetString ("Car" + carIndex, "no");
+		string purchased = PlayerPrefs.GetString ("truckPur" + carIndex, "no");
 		if (purchased.Equals ("yes") || carIndex == 0) {
 			int cash = PlayerPrefs.GetInt ("Cash", 0);
 

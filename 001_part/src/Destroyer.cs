@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Destroyer : MonoBehaviour
+{
+    public static int Cash;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TimerCal : MonoBehaviour
+{
+    public static float totalTime;
+}
