@@ -320,10 +320,9 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime => EngineHost.FrameTime * timeScale;
-        public static float time => (float)EngineHost.now;
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
