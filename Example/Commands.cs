@@ -87,10 +87,9 @@ public static class Commands
 
     static void Call(string typeAndMethod, int? argument)
     {
-        int dot = typeAndMethod.LastIndexOf('.');
-        Type type = FindType(typeAndMethod.Substring(0, dot));
+        (Type type, string method) = TypeAndMember(typeAndMethod);
         Component target = EngineHost.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent(type)).First(c => c != null);
-        object result = type.GetMethod(typeAndMethod.Substring(dot + 1)).Invoke(target, argument == null ? null : new object[] { argument.Value });
+        object result = type.GetMethod(method).Invoke(target, argument == null ? null : new object[] { argument.Value });
         if (result is GameObject go)
             Console.WriteLine("made " + go.name + " at " + go.transform.position);
     }
@@ -114,9 +113,8 @@ public static class Commands
         GameObject go = EngineHost.Objects.FirstOrDefault(o => o.name == name);
         if (go == null && name.Contains('.'))
         {
-            int dot = name.LastIndexOf('.');
-            Type type = FindType(name.Substring(0, dot));
-            MemberInfo member = type.GetMember(name.Substring(dot + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).First();
+            (Type type, string field) = TypeAndMember(name);
+            MemberInfo member = type.GetMember(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).First();
             Console.WriteLine(name + " = " + (member is FieldInfo f ? f.GetValue(null) : ((PropertyInfo)member).GetValue(null)));
             return;
         }
@@ -135,5 +133,11 @@ public static class Commands
         return text;
     }
 
-    static Type FindType(string name) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).First(t => t != null);
+    // "TYPE.MEMBER": the type, looked up in the game and the stand-ins, and the member's name.
+    static (Type, string) TypeAndMember(string name)
+    {
+        int dot = name.LastIndexOf('.');
+        Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name.Substring(0, dot))).First(t => t != null);
+        return (type, name.Substring(dot + 1));
+    }
 }
