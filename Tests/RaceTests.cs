@@ -11,7 +11,8 @@ public class RaceTests : GameTest
     [Theory]
     [InlineData(3, 3)]
     [InlineData(14, 14)]
-    [InlineData(15, 0)]
+    [InlineData(15, 14)]
+    [InlineData(16, 0)]
     public void LevelButtonsOpenFromTheSavedLevelPassed(int passed, int opened)
     {
         PlayerPrefs.SetInt("LevelPassed", passed);
@@ -188,6 +189,11 @@ public class RaceTests : GameTest
         Assert.True(Shown("LevelComplete"));
         Assert.False(Shown("HUD"));
         Assert.Equal(1, PlayerPrefs.GetInt("LevelPassed"));
+
+        // A replayed level keeps the higher count.
+        PlayerPrefs.SetInt("LevelPassed", 5);
+        Run("load 3", "click 1", "touch Destination");
+        Assert.Equal(5, PlayerPrefs.GetInt("LevelPassed"));
     }
 
     [Theory]
@@ -198,7 +204,7 @@ public class RaceTests : GameTest
     [InlineData("10", 18)]
     public void LevelsSixToTenCompleteOnTheirPassTarget(string level, int target)
     {
-        PlayerPrefs.SetInt("LevelPassed", 14);
+        PlayerPrefs.SetInt("LevelPassed", int.Parse(level) - 1);
         Run("load 3", "click " + level, "call MyGameController.StartGame", "frames 1", "speed 70");
         CollisonScript.count = target - 2;
         Run("touch trafficCar", "frames 1");

@@ -80,7 +80,9 @@ namespace UnityEngine
             foreach (var invoke in invokes.Where(i => i.due <= now + 1e-6).ToList())
             {
                 invokes.Remove(invoke);
-                Send(invoke.target, invoke.method, null);
+                // A destroyed script, as on a scene load, runs no pending Invoke.
+                if (objects.Contains(invoke.target.gameObject))
+                    Send(invoke.target, invoke.method, null);
             }
             foreach (var destroy in destroys.Where(d => d.due <= now + 1e-6).ToList())
             {

@@ -13,7 +13,7 @@ public class ButtonScript : MonoBehaviour
 	public GameObject EixtPanel;
 
 	public GameObject Dest;
-    static bool IsBoost;
+    public static bool IsBoost;
     public static int LevelNo;
     GameObject BikeBar;
     GameObject BikeUp;
@@ -27,6 +27,7 @@ public class ButtonScript : MonoBehaviour
     int i;
 
     public static bool isEscapePressed = false;
+    static bool isNext;
 
     void Start()
     {
@@ -66,6 +67,11 @@ public class ButtonScript : MonoBehaviour
             BikeBar = GameObject.Find("Distance Bar").transform.GetChild(0).gameObject;
             BikeUp = GameObject.Find("Distance Bar").transform.GetChild(1).gameObject;
             timer = GameObject.Find("Canvas").transform.GetChild(0).GetChild(10).gameObject;
+            if (isNext)
+            {
+                isNext = false;
+                Invoke("onNext", 1);
+            }
 
         }
     }
@@ -285,9 +291,11 @@ public class ButtonScript : MonoBehaviour
             MyGameController.DistanceTotal = 280;
             MyGameController.Distance = 20;
             RMCRealisticMotorcycleController.IsRace = false;
-            // Invoke counts scaled time, which is why the time scale is set to 1 above. After one
-            // second it swaps Canvas child 3 for child 7.
-            Invoke("onNext", 1);
+            IsBoost = false;
+            // The reload destroys this button and any Invoke it holds, so the reloaded scene's
+            // Start invokes onNext. Invoke counts scaled time, which is why the time scale is set
+            // to 1 above. One second after the reload it swaps Canvas child 3 for child 7.
+            isNext = true;
             ads.showInterstitial();
         }
         else if (this.gameObject.name == "Privacy")

@@ -251,10 +251,13 @@ public class CollisonScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saves LevelNo + 1 as LevelPassed for levels 0 to 14; any other level number saves nothing.
+	/// Saves LevelNo + 1 as LevelPassed for levels 0 to 14; any other level number, or a replayed
+	/// level below the saved count, saves nothing.
 	/// </summary>
 	private void CheckLevelComp ()
 	{
+		if (PlayerPrefs.GetInt ("LevelPassed") > ButtonScript.LevelNo)
+			return;
 
 		if (ButtonScript.LevelNo == 0) {
 			PlayerPrefs.SetInt ("LevelPassed", 1);
@@ -332,6 +335,7 @@ public class CollisonScript : MonoBehaviour {
 		TimerCal.totalTime = 5f;
 		MyGameController.DistanceTotal = 280;
 		MyGameController.Distance = 20;
+		ButtonScript.IsBoost = false;
 }
 
 

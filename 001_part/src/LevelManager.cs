@@ -28,7 +28,7 @@ public class LevelManager : MonoBehaviour
        
 
         // Each case repeats every earlier unlock, so one matching case is enough. Values below 1
-        // or above 14 match no case and leave every button as set in the scene.
+        // or above 15 match no case and leave every button as set in the scene.
         switch (LevelPassed)
         {
             // Buttons are only ever set true, never false, so any locked state has to come from
@@ -153,6 +153,7 @@ public class LevelManager : MonoBehaviour
                 fourteen.interactable = true;
                 break;
             case 14:
+            case 15:
                 Two.interactable = true;
                 Three.interactable = true;
                 four.interactable = true;
@@ -166,7 +167,7 @@ public class LevelManager : MonoBehaviour
                 twelve.interactable = true;
                 thirteen.interactable = true;
                 fourteen.interactable = true;
-                // 14 is the highest handled value and the only one that opens fifteen.
+                // 14, and the 15 that the last level saves, are the only values that open fifteen.
                 fifteen.interactable = true;
 
                 break;
