@@ -13,7 +13,7 @@ public class ButtonScript : MonoBehaviour
 	public GameObject EixtPanel;
 
 	public GameObject Dest;
-    public static bool IsBoost;
+    static bool IsBoost;
     public static int LevelNo;
     GameObject BikeBar;
     GameObject BikeUp;

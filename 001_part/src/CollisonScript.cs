@@ -335,7 +335,6 @@ public class CollisonScript : MonoBehaviour {
 		TimerCal.totalTime = 5f;
 		MyGameController.DistanceTotal = 280;
 		MyGameController.Distance = 20;
-		ButtonScript.IsBoost = false;
 }
 
 
