@@ -57,7 +57,7 @@ public class TruckScript : MonoBehaviour
 
 	public Purchaser store;
 
-	void unable() {
+	void disableSwipeControl() {
 		
 		GameObject.Find("SwipeControl Example3DObjects").gameObject.SetActive(false);
 	}
@@ -68,7 +68,7 @@ public class TruckScript : MonoBehaviour
 	{
 
 		if (Application.loadedLevel == 0) {
-			Invoke("unable", 1.0f);
+			Invoke("disableSwipeControl", 1.0f);
 		}
 	
 
